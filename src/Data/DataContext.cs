@@ -5,10 +5,16 @@ namespace DSCC.CW1._brivotix.Data
 
     public class DataContext : DbContext
     {
+        private static bool created;
+
         public DataContext(DbContextOptions<DataContext> options)
             : base(options)
         {
-            this.Database.EnsureCreated();
+            if (!created)
+            {
+                this.Database.EnsureCreated();
+                created = true;
+            }
         }
 
         public DbSet<Product> Products { get; set; }
