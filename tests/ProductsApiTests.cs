@@ -7,17 +7,24 @@ namespace DSCC.CW1._brivotix.Tests
     using System.Text.Json;
     using System.Threading.Tasks;
     using DSCC.CW1._brivotix.API;
+    using DSCC.CW1._brivotix.Data;
     using Microsoft.AspNetCore.Mvc.Testing;
+    using Microsoft.AspNetCore.TestHost;
+    using Microsoft.EntityFrameworkCore;
+    using Microsoft.Extensions.DependencyInjection;
     using Xunit;
 
     public class ProductsApiTests : IClassFixture<WebApplicationFactory<Startup>>
     {
         private const string Url = "api/products";
 
+        private readonly WebApplicationFactory<Startup> factory;
+
         private readonly HttpClient client;
 
         public ProductsApiTests(WebApplicationFactory<Startup> factory)
         {
+            this.factory = factory;
             this.client = factory.CreateClient();
         }
 
@@ -31,6 +38,7 @@ namespace DSCC.CW1._brivotix.Tests
 
             Assert.Equal("*", response.Headers.GetValues("Access-Control-Allow-Origin").Single());
             Assert.Contains($"{{\"id\":\"{id}\",\"identifier\":\"list-1\"}}", await response.Content.ReadAsStringAsync());
+            Assert.Equal(500, (int)(await this.ClientWithoutDatabase().GetAsync(Url)).StatusCode);
         }
 
         [Fact]
@@ -40,6 +48,7 @@ namespace DSCC.CW1._brivotix.Tests
 
             Assert.Contains("\"identifier\":\"get-1\"", await this.client.GetStringAsync($"{Url}/{id}"));
             Assert.Equal(204, (int)(await this.client.GetAsync($"{Url}/{Guid.NewGuid()}")).StatusCode);
+            Assert.Equal(500, (int)(await this.ClientWithoutDatabase().GetAsync($"{Url}/{id}")).StatusCode);
         }
 
         [Fact]
@@ -74,6 +83,12 @@ namespace DSCC.CW1._brivotix.Tests
             Assert.Contains("added successfully", await this.Post(new { identifier }));
             var list = JsonDocument.Parse(await this.client.GetStringAsync(Url)).RootElement.GetProperty("data");
             return list.EnumerateArray().Single(p => p.GetProperty("identifier").GetString() == identifier).GetProperty("id").GetGuid();
+        }
+
+        private HttpClient ClientWithoutDatabase()
+        {
+            var options = new DbContextOptionsBuilder<DataContext>().Options;
+            return this.factory.WithWebHostBuilder(b => b.ConfigureTestServices(s => s.AddScoped(p => new DataContext(options)))).CreateClient();
         }
 
         private async Task<string> Post(object product)

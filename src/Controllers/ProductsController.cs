@@ -49,7 +49,7 @@ namespace DSCC.CW1._brivotix.API.Controllers
                 this.logger.LogError(ex.Message);
             }
 
-            return this.Json(new { data = string.Empty });
+            return this.StatusCode(500, new { data = string.Empty });
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace DSCC.CW1._brivotix.API.Controllers
                 this.logger.LogError(ex.Message);
             }
 
-            return this.Ok(null);
+            return this.StatusCode(500);
         }
 
         /// <summary>
