@@ -41,8 +41,8 @@ namespace DSCC.CW1._brivotix.API.Controllers
             try
             {
                 this.logger.LogInformation("Getting all products information.");
-                var temp = await this.repository.GetAll();
-                return this.Json(new { data = temp });
+                var products = await this.repository.GetAll();
+                return this.Json(new { data = products });
             }
             catch (Exception ex)
             {
@@ -63,8 +63,8 @@ namespace DSCC.CW1._brivotix.API.Controllers
             try
             {
                 this.logger.LogInformation("Getting all products information.");
-                var temp = await this.repository.FindById(id);
-                return this.Ok(temp);
+                var product = await this.repository.FindById(id);
+                return this.Ok(product);
             }
             catch (Exception ex)
             {
