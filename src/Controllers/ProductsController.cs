@@ -84,8 +84,6 @@ namespace DSCC.CW1._brivotix.API.Controllers
         {
             try
             {
-                var result = new SubmitResult();
-
                 if (this.validation.IsUpdate(product.Id))
                 {
                     this.logger.LogInformation("Updating product information...");
@@ -100,7 +98,7 @@ namespace DSCC.CW1._brivotix.API.Controllers
                     return this.Json(new { success = false, message = "Xato! Bu mahsulot turi mavjud." });
                 }
 
-                result = await this.facade.Submit(product);
+                var result = await this.facade.Submit(product);
 
                 if (result.Result == SubmitResultEnum.Success)
                 {
